@@ -91,6 +91,7 @@ public class GoogleAnalyticsFacade : IDisposable
     public void Dispose()
 	{
 	    cls_AnalyticsAgent.Dispose();
+	    cls_PELVILORLogger.Dispose();
 	}
 	#endregion	    
 }

@@ -43,6 +43,6 @@ public class GoogleAnalyticsFacadeTests
             Printed(() => GoogleAnalyticsFacade.Instance.sendInfoIfNecessary()));
 
     [Fact]
-    public void DisposeReleasesTheAgent() =>
-        Assert.Equal(new[] { $"{Agent} disposed" }, Printed(() => new GoogleAnalyticsFacade().Dispose()));
+    public void DisposeReleasesTheAgentAndTheLogger() =>
+        Assert.Equal(new[] { $"{Agent} disposed", "com.pelvilor.unityanalytics.PelvilorLogger disposed" }, Printed(() => new GoogleAnalyticsFacade().Dispose()));
 }
