@@ -6,6 +6,7 @@ using Xunit;
 public class GoogleAnalyticsFacadeTests
 {
     const string Agent = "com.pelvilor.unityanalytics.GoogleAnalyticsUnityPluginActivity";
+    const string Logger = "com.pelvilor.unityanalytics.PelvilorLogger";
     const string Player = "com.unity3d.player.UnityPlayer";
     const string Activity = Player + ".currentActivity";
 
@@ -39,10 +40,10 @@ public class GoogleAnalyticsFacadeTests
 
     [Fact]
     public void SendInfoIfNecessaryCallsTheLoggerWithTheActivity() =>
-        Assert.Equal(new[] { $"com.pelvilor.unityanalytics.PelvilorLogger.SendInfoIfNecessary({Activity})", $"{Activity} disposed", $"{Player} disposed" },
+        Assert.Equal(new[] { $"{Logger}.SendInfoIfNecessary({Activity})", $"{Activity} disposed", $"{Player} disposed" },
             Printed(() => GoogleAnalyticsFacade.Instance.sendInfoIfNecessary()));
 
     [Fact]
     public void DisposeReleasesTheAgentAndTheLogger() =>
-        Assert.Equal(new[] { $"{Agent} disposed", "com.pelvilor.unityanalytics.PelvilorLogger disposed" }, Printed(() => new GoogleAnalyticsFacade().Dispose()));
+        Assert.Equal(new[] { $"{Agent} disposed", $"{Logger} disposed" }, Printed(() => new GoogleAnalyticsFacade().Dispose()));
 }
